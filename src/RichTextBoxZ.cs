@@ -53,6 +53,7 @@ namespace AdvancedNotepad_CSharp
                     // Band height is lineh plus the truncated font size minus 3, e.g. 15 + 12 - 3
                     // = 24 pixels when the font size is 12.
                     g.FillRectangle(hb, new Rectangle(p, new Size(this.Width, lineh + fsize - 3)));
+                    hb.Dispose();
                 }
             }
             else
