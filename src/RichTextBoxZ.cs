@@ -31,13 +31,13 @@ namespace AdvancedNotepad_CSharp
             if (m.Msg == wm_paint)
             {
                 // The selection is read before base painting, and a nonzero length skips the band.
-                int start = this.SelectionLength;
-                int linestart = this.SelectionStart;
+                int sellength = this.SelectionLength;
+                int selstart = this.SelectionStart;
 
                 this.Invalidate();
 
                 base.WndProc(ref m);
-                if (start > 0)
+                if (sellength > 0)
                 {
                     return;
                 }
@@ -48,8 +48,8 @@ namespace AdvancedNotepad_CSharp
                     int fsize = (int)this.Font.Size;
                     // The line holding the selection start, whose first character's position gives
                     // the band's top-left corner.
-                    int b = GetLineFromCharIndex(linestart);
-                    Point p = GetPositionFromCharIndex(GetFirstCharIndexFromLine(b));
+                    int line = GetLineFromCharIndex(selstart);
+                    Point p = GetPositionFromCharIndex(GetFirstCharIndexFromLine(line));
                     // Band height is lineh plus the truncated font size minus 3, e.g. 15 + 12 - 3
                     // = 24 pixels when the font size is 12.
                     g.FillRectangle(hb, new Rectangle(p, new Size(this.Width, lineh + fsize - 3)));
