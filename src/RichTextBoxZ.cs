@@ -5,7 +5,6 @@
  */
 using System;
 using System.Drawing;
-using System.Drawing.Printing;
 using System.Windows.Forms;
 
 namespace AdvancedNotepad_CSharp
